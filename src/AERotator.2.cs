@@ -69,7 +69,6 @@ namespace AERotatorWebpart
         /// </summary>
         private static int      RotatorInstanceCounter = 0;
 
-        public enum             Transitions { slow, fast, none };
 
         }
 
