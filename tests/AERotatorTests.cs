@@ -6,7 +6,6 @@ using System.Linq;
 using System.Reflection;
 using System.Web.UI;
 using System.Web.UI.WebControls.WebParts;
-using AERotatorWebpart;
 using Xunit;
 
 namespace AERotatorWebpart.Tests
@@ -20,11 +19,6 @@ namespace AERotatorWebpart.Tests
             public int Asked;
             public PropertyDescriptor Schema { get { return null; } }
             public void GetFieldValue(FieldCallback callback) { Asked++; callback(Value); }
-        }
-
-        static object Setting(AERotator part, string name)
-        {
-            return TypeDescriptor.GetProperties(part)[name].GetValue(part);
         }
 
         static string ConnectedField(AERotator part)
@@ -72,7 +66,7 @@ namespace AERotatorWebpart.Tests
                 Assert.True(((PersonalizableAttribute)attributes[typeof(PersonalizableAttribute)]).IsPersonalizable, setting.Key);
                 Assert.True(((WebBrowsableAttribute)attributes[typeof(WebBrowsableAttribute)]).Browsable, setting.Key);
                 Assert.Equal(setting.Value[0], ((WebDisplayNameAttribute)attributes[typeof(WebDisplayNameAttribute)]).DisplayName);
-                Assert.Equal(setting.Value[1], Setting(part, setting.Key));
+                Assert.Equal(setting.Value[1], properties[setting.Key].GetValue(part));
             }
             var installDate = properties["InstallDate"].Attributes;
             Assert.True(((PersonalizableAttribute)installDate[typeof(PersonalizableAttribute)]).IsPersonalizable);
