@@ -2,7 +2,6 @@ using System;
 using System.ComponentModel;
 using System.Web.UI;
 using System.Web.UI.WebControls.WebParts;
-using AERotatorWebpart;
 
 namespace AERotatorWebpart.Example
 {
