@@ -350,12 +350,11 @@ namespace AERotatorWebpart
         /// </summary>
         public override EditorPartCollection CreateEditorParts()
         {
-            ArrayList editorParts = new System.Collections.ArrayList();
+            ArrayList editorParts = new ArrayList();
             MyEditor oEditorPart = new MyEditor();
             oEditorPart.ID = this.ID + "_editorPart";
             editorParts.Add(oEditorPart);
-            EditorPartCollection opc = new EditorPartCollection(editorParts);
-            return opc;
+            return new EditorPartCollection(editorParts);
         }
 
         private void ReceiveField(object objField)
